@@ -1,0 +1,6 @@
+namespace Obsalin
+{
+    public partial class FrmIndonetworkCoIdSetting : Sunny.UI.UIEditForm
+    {
+    }
+}
