@@ -7,14 +7,9 @@ using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using System.Net.Http;
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 using System.Linq;
 
 using Obsalin.Service;
-using Obsalin.Shared.Contents;
-using Serenity.ComponentModel;
-using Serenity.Data;
-using Serenity.Reporting;
 
 namespace Obsalin
 {
@@ -83,6 +78,13 @@ namespace Obsalin
 					SaveSession(false);
 					step = 6;
 					var isUrlAsBlank = await Browser.InitDriver("");
+					step = 7;
+					InitFilterUrl();
+					Browser.CoreWebView2.Navigate(BaseConfig<CFG>.Current.ListingUrl);
+					await PageLoader();
+					Session.LastProcess = BaseConfig<CFG>.Current.Filename;
+					SaveSession(false);
+					GetDetail();
 				}
 			}
 			catch (Exception ex)

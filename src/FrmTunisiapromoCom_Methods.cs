@@ -1,13 +1,8 @@
 using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using Obsalin.Service;
-using Obsalin.Shared.Contents;
 using Obsalin.TunisiapromoCom.Properties;
-using Serenity.ComponentModel;
-using Serenity.Data;
-using Serenity.Reporting;
 using Sunny.UI;
 using System;
 using System.ComponentModel;
