@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using Obsalin.Service;
 using Xunit;
 
@@ -187,5 +188,27 @@ namespace Obsalin.Tests
             }
         }
 
+        [Fact]
+        public void OpeningOnAnUnfinishedRunTurnsTheTargetsLeftIntoLeadsSavedOncePerList()
+        {
+            Isolate();
+            Func<string, string, Lead> lead = (id, name) => new Lead { ExtId = id, Name = name, Url = id + ".html", ToolCode = "TunisiapromoCom", SearchKeyword = "" };
+            File.WriteAllText(ListService.DataFile, JsonConvert.SerializeObject(new[] {
+                new LeadList { Id = "1", Name = "My leads", Leads = { lead("a", "A"), lead("b", "B old"), lead("c", "C") } } }));
+            var saved = new AppSession("TunisiapromoCom", "Tunisiapromo.com", new AppSettings()) { LastProcess = BaseConfig<CFG>.Current.Filename, JmlInsert = 1 };
+            saved.ListIds.Add("1");
+            saved.Results.Add(lead("a", "A"));
+            saved.Targets.AddRange(new[] { lead("a", "A"), lead("b", "B"), lead("c", "C"), lead("d", "D") });
+            File.WriteAllText(BaseConfig<CFG>.Current.Filename, JsonConvert.SerializeObject(saved));
+
+            using (var form = Open())
+            {
+                Assert.Equal(new[] { "a", "b", "c", "d" }, form.Result.Datas.Select(l => l.ExtId));
+                Assert.Equal("", form.Session.LastProcess);
+                Assert.Equal(BaseConfig<CT>.Current.Start, form.BtnProses.Text);
+                Assert.Equal(new[] { 2, 1, 1 }, new[] { form.Session.JmlInsert, form.Session.JmlUpdate, form.Session.JmlIgnored });
+                Assert.Equal(new[] { "A", "B", "C", "D" }, ListService.GetLists()[0].Leads.Select(l => l.Name));
+            }
+        }
     }
 }
