@@ -23,7 +23,8 @@ namespace Obsalin
         public DevToolsContext Driver { get; private set; }
 
         /// <summary>
-        /// Starts the browser once, then opens url, or a blank page when url is empty; says whether it was blank.
+        /// Starts the browser once (refusing the requests its filters match), then opens url, or a blank page when url
+        /// is empty; says whether it was blank.
         /// </summary>
         public async Task<bool> InitDriver(string url)
         {
@@ -31,6 +32,7 @@ namespace Obsalin
             {
                 await EnsureCoreWebView2Async();
                 Driver = new DevToolsContext(CoreWebView2);
+                CoreWebView2.WebResourceRequested += (s, e) => e.Response = CoreWebView2.Environment.CreateWebResourceResponse(null, 403, "Blocked", "");
             }
             var isBlank = string.IsNullOrEmpty(url);
             CoreWebView2.Navigate(isBlank ? "about:blank" : url);
@@ -38,12 +40,12 @@ namespace Obsalin
         }
 
         /// <summary>
-        /// Requests to these addresses ('*' stands for any text) are refused instead of loaded.
+        /// Requests to these addresses ('*' stands for any text) are refused instead of loaded, through the handler
+        /// InitDriver set.
         /// </summary>
         public void InitFilterUrl(string[] urls, CoreWebView2WebResourceContext context)
         {
             foreach (var url in urls) CoreWebView2.AddWebResourceRequestedFilter(url, context);
-            CoreWebView2.WebResourceRequested += (s, e) => e.Response = CoreWebView2.Environment.CreateWebResourceResponse(null, 403, "Blocked", "");
         }
     }
 
