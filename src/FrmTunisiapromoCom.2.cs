@@ -14,7 +14,6 @@ namespace Obsalin
         private async Task PageLoader()
         {
             int step = 0;
-            var targets = new DataList();
 
             try
             {
@@ -78,10 +77,11 @@ namespace Obsalin
                     {
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
+                            var targets = new DataList();
 
                             if (!Session.IsProcessing) return;
 
-                            await nodesTarget.EvaluateFunctionAsync("el => { el.querySelector('.user-description__status').parentElement.remove(); }");
+                            await nodesTarget.EvaluateFunctionAsync("el => { el.querySelector('.user-description__status')?.parentElement.remove(); }");
                             step = 5;
 
                             if (isSavedCaptcha)
@@ -115,7 +115,7 @@ namespace Obsalin
                             step = 7;
 
                             #region add target if not already in Session.Targets
-                            if (!string.IsNullOrEmpty(targets.Name))
+                            if (!string.IsNullOrEmpty(targets.Name) && !string.IsNullOrEmpty(targets.Url))
                             {
                                 step = 8;
                                 var extId = targets.Url.Split(Module1.SERT("褞", 1460308275), StringSplitOptions.None).Last().Replace(".html", "");

@@ -149,7 +149,7 @@ namespace Obsalin.Tests
             using (var site = new ListingSite())
             using (var form = Open())
             {
-                foreach (var code in new[] { "//div[@class='company']", "", "//div[@class='pager']", ".//span[@class='current']", "", ".//h3", ".//h3/a" })
+                foreach (var code in new[] { "//div[@class='company']", "", "//div[@class='pager']", ".//span[@class='current']", "", ".//h3", ".//a" })
                     App.IsiListKode(form.ToolId, 201, code, "");
                 form.Session.Cfg.IntervalNextPageMin = form.Session.Cfg.IntervalNextPageMax = 0;
                 form.SaveToList.Nodes[0].Checked = true;
