@@ -21,7 +21,11 @@ namespace Obsalin
 			try
 			{
 				step = 1;
-				if (string.IsNullOrEmpty(SaveToList.Text))
+				if (BtnProses.Text == BaseConfig<CT>.Current.Stop)
+				{
+					OnStop();
+				}
+				else if (string.IsNullOrEmpty(SaveToList.Text))
 				{
 					ShowWarningDialog(BaseConfig<CT>.Current.SelectListBeforeStart);
 				}
@@ -90,6 +94,7 @@ namespace Obsalin
 			catch (Exception ex)
 			{
 				AddLog(string.Format(global::Module1.SERT("ڟڸڭھڸڟگھڭڼک۬ڿڸکڼ۬ڷۼڱ۬۶۬ڷ۽ڱ", 1927874252), step, ex.Message), global::Module1.SERT("꺳꺄꺄꺙꺄", 1535225590), true);
+				OnStop();
 			}
 		}
 	}

@@ -139,6 +139,7 @@ namespace Obsalin.Tests
                 Pump(() => form.Log.Datas.Count > 0);
                 Assert.Single(form.Log.Datas);
                 Assert.False(form.Session.IsProcessing);
+                Assert.True(form.BtnProses.Enabled);
             }
         }
 
