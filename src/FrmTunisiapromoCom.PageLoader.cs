@@ -35,36 +35,36 @@ namespace Obsalin
                         App.IsiListKode(ToolId, 201, "0AkpIn4c3g5b8l0mP5t0Kw", Module1.SERT("\uEBBC\uEBBD\uEBF3", 972483474));
                     }
 
-                    string subpage1Code = App.ProsesCode(ToolId, "");
-                    if (subpage1Code.IsNullOrEmpty()) subpage1Code = Module1.SERT("ㄏㄏㅄㅉㅖㅻㅠㅉㅄㄝㄇㅐㅉㅎㅓㅿㅃㅏㅎㅔㅁㅉㅎㅅㅒㄇㅽㄏㅄㅉㅖㅻㅃㅏㅎㅔㅁㅉㅎㅓㄈㅠㅃㅌㅁㅓㅓㄌㄇㅐㅉㅎㄇㄉㅽ", 657273120);
-                    string subpage2Code = App.ProsesCode(ToolId, "");
-                    if (subpage2Code.IsNullOrEmpty()) subpage2Code = Module1.SERT("݁݁ܝ܋܍ܚ܇܁܀ܵ܍܁܀ܚ\u070F܇܀ܝ݆ܮ܇܊݂݉܃\u070F܇܀݉݇ܳ݁\u070Fܜܚ܇܍܂܋ܵ܀܁ܚ݆ܮ܁܀܃܁ܛܝ܋܁ܘ܋ܜ݇ܳ", 1555761006);
-                    string subpage3Code = App.ProsesCode(ToolId, "");
-                    if (subpage3Code.IsNullOrEmpty()) subpage3Code = Module1.SERT("഻഻൵഻൧\u0D64൵ൺ൏ൔ൷൸൵൧൧ഩള\u0D64൵൳൱ൺൡ൹ള\u0D49഻ഺഺ഻ഺഺ", 697765140);
-                    string subpage4Code = App.ProsesCode(ToolId, Module1.SERT("ࣲ࣐ࣣࣣࣛࣾࣤࣈࣇࣰࣰࣶࣹࣾࣄࣲࣲࣣࣻࣴ", 833292439));
-                    if (subpage4Code.IsNullOrEmpty()) subpage4Code = "";
-                    string subpage5Code = App.ProsesCode(ToolId, "");
-                    if (subpage5Code.IsNullOrEmpty()) subpage5Code = "";
-                    string subpage6Code = App.ProsesCode(ToolId, "");
-                    if (subpage6Code.IsNullOrEmpty()) subpage6Code = Module1.SERT("暌暍暍曊暑", 682190498);
-                    string subpage7Code = App.ProsesCode(ToolId, Module1.SERT("₠₂ₓ₫₎ₔₓ₸₲ₕ₋", 1647517927));
-                    if (subpage7Code.IsNullOrEmpty()) subpage7Code = Module1.SERT("ⴹⴸ\u2D76", 786115863);
+                    string productListCode = App.ProsesCode(ToolId, "");
+                    if (productListCode.IsNullOrEmpty()) productListCode = Module1.SERT("ㄏㄏㅄㅉㅖㅻㅠㅉㅄㄝㄇㅐㅉㅎㅓㅿㅃㅏㅎㅔㅁㅉㅎㅅㅒㄇㅽㄏㅄㅉㅖㅻㅃㅏㅎㅔㅁㅉㅎㅓㄈㅠㅃㅌㅁㅓㅓㄌㄇㅐㅉㅎㄇㄉㅽ", 657273120);
+                    string otherProductListCode = App.ProsesCode(ToolId, "");
+                    if (otherProductListCode.IsNullOrEmpty()) otherProductListCode = Module1.SERT("݁݁ܝ܋܍ܚ܇܁܀ܵ܍܁܀ܚ\u070F܇܀ܝ݆ܮ܇܊݂݉܃\u070F܇܀݉݇ܳ݁\u070Fܜܚ܇܍܂܋ܵ܀܁ܚ݆ܮ܁܀܃܁ܛܝ܋܁ܘ܋ܜ݇ܳ", 1555761006);
+                    string pagerCode = App.ProsesCode(ToolId, "");
+                    if (pagerCode.IsNullOrEmpty()) pagerCode = Module1.SERT("഻഻൵഻൧\u0D64൵ൺ൏ൔ൷൸൵൧൧ഩള\u0D64൵൳൱ൺൡ൹ള\u0D49഻ഺഺ഻ഺഺ", 697765140);
+                    string currentPageCode = App.ProsesCode(ToolId, Module1.SERT("ࣲ࣐ࣣࣣࣛࣾࣤࣈࣇࣰࣰࣶࣹࣾࣄࣲࣲࣣࣻࣴ", 833292439));
+                    if (currentPageCode.IsNullOrEmpty()) currentPageCode = "";
+                    string otherLinkCode = App.ProsesCode(ToolId, "");
+                    if (otherLinkCode.IsNullOrEmpty()) otherLinkCode = "";
+                    string nameCode = App.ProsesCode(ToolId, "");
+                    if (nameCode.IsNullOrEmpty()) nameCode = Module1.SERT("暌暍暍曊暑", 682190498);
+                    string linkCode = App.ProsesCode(ToolId, Module1.SERT("₠₂ₓ₫₎ₔₓ₸₲ₕ₋", 1647517927));
+                    if (linkCode.IsNullOrEmpty()) linkCode = Module1.SERT("ⴹⴸ\u2D76", 786115863);
 
                     #endregion
                     await Task.Delay(4000);
 
-                    bool isSavedCaptcha = false;
+                    bool isOtherProductList = false;
                     step = 3;
 
                     #region product list actions
 
-                    var pl1 = await Driver.FindElementsSafe(subpage1Code, true);
-                    if (pl1.Length == 0)
+                    var firstMatches = await Driver.FindElementsSafe(productListCode, true);
+                    if (firstMatches.Length == 0)
                     {
-                        subpage1Code = subpage2Code;
-                        isSavedCaptcha = true;
+                        productListCode = otherProductListCode;
+                        isOtherProductList = true;
                     }
-                    var nodesProductsList = await Driver.FindElementsSafe(subpage1Code, true);
+                    var nodesProductsList = await Driver.FindElementsSafe(productListCode, true);
                     if (nodesProductsList.Length == 0)
                     {
                         break;
@@ -73,41 +73,41 @@ namespace Obsalin
                     step = 4;
 
                     #region loop nodes to get links
-                    foreach (var nodesTarget in nodesProductsList)
+                    foreach (var productNode in nodesProductsList)
                     {
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
-                            var targets = new DataList();
+                            var target = new DataList();
 
                             if (!Session.IsProcessing) return;
 
-                            await nodesTarget.EvaluateFunctionAsync("el => { el.querySelector('.user-description__status')?.parentElement.remove(); }");
+                            await productNode.EvaluateFunctionAsync("el => { el.querySelector('.user-description__status')?.parentElement.remove(); }");
                             step = 5;
 
-                            if (isSavedCaptcha)
+                            if (isOtherProductList)
                             {
-                                var subpage5sNodes = await nodesTarget.XPathAsync(subpage5Code);
-                                if (subpage5sNodes.Length > 0)
+                                var otherLinkNodes = await productNode.XPathAsync(otherLinkCode);
+                                if (otherLinkNodes.Length > 0)
                                 {
-                                    targets.Name = await subpage5sNodes[0].GetAttributeAsync(Module1.SERT("桑桌桑桉桀", 1875994661));
-                                    targets.Url = await subpage5sNodes[0].GetAttributeAsync("href");
+                                    target.Name = await otherLinkNodes[0].GetAttributeAsync(Module1.SERT("桑桌桑桉桀", 1875994661));
+                                    target.Url = await otherLinkNodes[0].GetAttributeAsync("href");
                                 }
                             }
                             else
                             {
-                                var node1s = await nodesTarget.XPathAsync(subpage6Code);
-                                if (node1s.Length > 0)
+                                var nameNodes = await productNode.XPathAsync(nameCode);
+                                if (nameNodes.Length > 0)
                                 {
 
-                                    targets.Name = await node1s[0].GetInnerTextAsync();
+                                    target.Name = await nameNodes[0].GetInnerTextAsync();
 
                                 }
 
-                                var node2s = await nodesTarget.XPathAsync(subpage7Code);
-                                if (node2s.Length > 0)
+                                var linkNodes = await productNode.XPathAsync(linkCode);
+                                if (linkNodes.Length > 0)
                                 {
 
-                                    targets.Url = await node2s[0].GetAttributeAsync("href");
+                                    target.Url = await linkNodes[0].GetAttributeAsync("href");
 
                                 }
                             }
@@ -115,13 +115,13 @@ namespace Obsalin
                             step = 7;
 
                             #region add target if not already in Session.Targets
-                            if (!string.IsNullOrEmpty(targets.Name) && !string.IsNullOrEmpty(targets.Url))
+                            if (!string.IsNullOrEmpty(target.Name) && !string.IsNullOrEmpty(target.Url))
                             {
                                 step = 8;
-                                var extId = targets.Url.Split(Module1.SERT("褞", 1460308275), StringSplitOptions.None).Last().Replace(".html", "");
-                                if (Session.Targets.Where(t => t.ExtId == extId).Count() == 0)
+                                var extId = target.Url.Split(Module1.SERT("褞", 1460308275), StringSplitOptions.None).Last().Replace(".html", "");
+                                if (!Session.Targets.Any(t => t.ExtId == extId))
                                 {
-                                    Session.Targets.Add(new LeadTarget(extId, targets.Name, targets.Url, ToolCode, Session.SearchKeyword));
+                                    Session.Targets.Add(new LeadTarget(extId, target.Name, target.Url, ToolCode, Session.SearchKeyword));
                                 }
                             }
                             #endregion
@@ -142,7 +142,7 @@ namespace Obsalin
                     #region next page
 
                     step = 10;
-                    var pagerNodes = await Driver.WaitElementsSafe(subpage3Code, true, 30000);
+                    var pagerNodes = await Driver.WaitElementsSafe(pagerCode, true, 30000);
                     if (pagerNodes.Length == 0)
                     {
                         AddLog(CT.Current.LimitResults, Module1.SERT("襂襥襭襤", 240552203), true);
@@ -153,7 +153,7 @@ namespace Obsalin
                     if (Session.Targets.Count < Session.TargetLimit)
                     {
                         step = 12;
-                        var currentPageNodes = await pagerNodes[0].XPathAsync(subpage4Code);
+                        var currentPageNodes = await pagerNodes[0].XPathAsync(currentPageCode);
                         if (currentPageNodes.Length > 0)
                         {
                             step = 13;
@@ -175,21 +175,21 @@ namespace Obsalin
                             }
 
                             step = 15;
-                            var nextPageNodes = await pagerNodes[0].XPathAsync(nextPageCode ?? "");
+                            var nextPageNodes = await pagerNodes[0].XPathAsync(nextPageCode);
                             if (nextPageNodes.Length > 0)
                             {
                                 step = 16;
                                 await nextPageNodes[0].EvaluateFunctionAsync("el => el.scrollIntoView()");
 
                                 #region wait before next page
-                                var delaynext = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                                await Task.Delay(delaynext * 1000);
+                                var nextPageDelay = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                                await Task.Delay(nextPageDelay * 1000);
                                 #endregion
 
                                 await nextPageNodes[0].EvaluateFunctionAsync(Module1.SERT("㈦㉣㉾㉽㉣㈦㉭㈠㈯㈪㈠㈨㉫㉪", 1928081987));
                                 await Task.Delay(1000);
 
-                                Session.Page = Session.Page + 1;
+                                Session.Page++;
                                 continue;
                             }
                         }

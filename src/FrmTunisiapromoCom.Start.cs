@@ -78,10 +78,10 @@ namespace Obsalin
 					step = 5;
 					timerSaveSetting.Enabled = true;
 					timerSaveToDb.Enabled = true;
-					Session.LastUpdate = System.DateTime.Now;
+					Session.LastUpdate = DateTime.Now;
 					SaveSession(false);
 					step = 6;
-					var isUrlAsBlank = await Browser.InitDriver("");
+					await Browser.InitDriver("");
 					step = 7;
 					InitFilterUrl();
 					Browser.CoreWebView2.Navigate(BaseConfig<CFG>.Current.ListingUrl);

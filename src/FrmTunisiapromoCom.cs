@@ -160,9 +160,9 @@ namespace Obsalin
             if (string.IsNullOrEmpty(Session.Cfg.FilterUrls))
                 return;
 
-            var filtUrl = Session.Cfg.FilterUrls.Split("﹊", StringSplitOptions.None);
+            var filterUrls = Session.Cfg.FilterUrls.Split("﹊", StringSplitOptions.None);
 
-            Browser.InitFilterUrl(filtUrl, CoreWebView2WebResourceContext.All);
+            Browser.InitFilterUrl(filterUrls, CoreWebView2WebResourceContext.All);
         }
 
         void IncreaseProgress()
