@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
-using Microsoft.CSharp.RuntimeBinder;
 using Obsalin.TunisiapromoCom.Properties;
 using Sunny.UI;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using System.Net.Http;
 using System.Linq;
 
 using Obsalin.Service;

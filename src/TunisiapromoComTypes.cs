@@ -9,8 +9,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.Remoting.Lifetime;
 using System.Windows.Forms;
-using AngleSharp.Html.Parser;
-using System.Net.Http;
 using Mapster;
 
 namespace Obsalin
